@@ -441,7 +441,7 @@ namespace RecordingServerBase
                             }
                         }
                     case CameraManufacturerEnum.Axis:
-                        return $"{authString}/{AXIS_STREAM}";
+                        return $"{authString}{AXIS_STREAM}";
                     case CameraManufacturerEnum.IDS:
                         // IDS cameras are addressed by device index, not by network address.
                         return IDSIndex.ToString();
