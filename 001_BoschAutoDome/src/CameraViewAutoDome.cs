@@ -108,7 +108,6 @@ namespace BoschAutoDome
             this.BackgroundImage = null;
 
             SetNoSignalImage();
-            axCameo.MouseAction += axCameo_MouseAction;
             
             // OnConnectionStateChanged casts _cameoObject back to AxCameo, so it must hold this
             // control.
@@ -174,6 +173,47 @@ namespace BoschAutoDome
         }
         #endregion
         #region Event Handler
+        /// <summary>
+        /// A left press and its release frame a user interaction; a press that moves steers the
+        /// dome, so the double click that may follow it does not toggle the view. Interaction and
+        /// zoom are told only while PTZ is sent.
+        /// </summary>
+        private void axCameo_MouseAction(object sender, _ICameoEvents_MouseActionEvent e)
+        {
+            switch (e.action)
+            {
+                case CameoMouseAction.ButtonDown:
+                    if (e.button == MouseButtons.Left)
+                    {
+                        _leftButtonDown = true;
+                        _ignoreDoubleClick = false;
+                        if (_sendPTZEnabeld)
+                            OnUserInteractionStart();
+                    }
+                    break;
+                case CameoMouseAction.Move:
+                    if (_leftButtonDown && _sendPTZEnabeld)
+                        _ignoreDoubleClick = true;
+                    break;
+                case CameoMouseAction.ButtonUp:
+                    if (_leftButtonDown && e.button == MouseButtons.Left)
+                    {
+                        _leftButtonDown = false;
+                        if (_sendPTZEnabeld)
+                            OnUserInteractionEnd();
+                    }
+                    break;
+                case CameoMouseAction.Wheel:
+                    if (_sendPTZEnabeld)
+                        OnUserChangedZoom();
+                    break;
+                case CameoMouseAction.DoubleClick:
+                    if (!_ignoreDoubleClick)
+                        OnDoubleClick(EventArgs.Empty);
+                    break;
+            }
+        }
+
         private void axCameo_PreviewKeyDown(object sender, System.Windows.Forms.PreviewKeyDownEventArgs e)
         {
             // Keys pressed over the video are raised as this control's own KeyDown.
