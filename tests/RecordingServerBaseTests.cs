@@ -199,10 +199,7 @@ namespace Tests
         [Fact]
         public void ConnectingToAClosedPortRaisesOnErrorAndDisconnected()
         {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestSupport.FreePort();
             var connection = new Connection();
             var error = new TaskCompletionSource<bool>();
             var state = new TaskCompletionSource<TcpLib.ConnectionStates>();

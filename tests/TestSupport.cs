@@ -60,12 +60,18 @@ namespace Tests
         /// <summary>
         /// Starts the recording-server stand-in in this process on a free loopback port.
         /// </summary>
-        public static int StartRecordingServer()
+        public static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            return port;
+        }
+
+        public static int StartRecordingServer()
+        {
+            int port = FreePort();
             new Thread(() => RecordingServerStandIn.Program.Main(new[] { port.ToString() })) { IsBackground = true }.Start();
             Thread.Sleep(300);
             return port;

@@ -220,6 +220,12 @@ namespace DomeControl
         {
             IniFile config = new IniFile(path);
 
+            // A second Load (after the editor) replaces what the first one read.
+            _cameras.Clear();
+            _recordingServer.Clear();
+            _drives.Clear();
+            _noSignalImage = null;
+
             // Server settings
 
             _remoteServerIP = IPAddressFromString(config["SETTINGS"]["ServerIP"], null);

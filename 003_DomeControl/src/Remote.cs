@@ -148,7 +148,7 @@ namespace DomeControl
         public void StopListening()
         {
             _listen = false;
-            if (_listening)
+            if (_listener != null)
             {
                 _listening = false;
                 _listener.Stop();
@@ -226,10 +226,10 @@ namespace DomeControl
                             throw new Exception("Unable to open network stream");
                         }
 
+                        _isConnected = true;
                         ThreadStart receive = StartReceive;
                         receive.BeginInvoke(StoppedReceive, receive);
 
-                        _isConnected = true;
                         _connectTimer.Change(-1, -1);
                         OnConnected();
                     }
@@ -334,11 +334,11 @@ namespace DomeControl
                                     throw new Exception("Unable to open network stream");
                                 }
 
+                                _isConnected = true;
                                 ThreadStart receive = StartReceive;
                                 receive.BeginInvoke(StoppedReceive, receive);
                             }
 
-                            _isConnected = true;
                             OnConnected();
                         }
                     }

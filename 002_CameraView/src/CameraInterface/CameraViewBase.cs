@@ -67,7 +67,11 @@ namespace CameraInterface
         public bool Recording
         {
             get { return _recImage.Visible; }
-            set { _recImage.Visible = value; }
+            set
+            {
+                _recImage.Visible = value;
+                _recImage.BringToFront();
+            }
         }
 
         /// <summary>
@@ -98,6 +102,7 @@ namespace CameraInterface
         public void SetCameraIndexVisible(bool visible)
         {
             _labelCameraNumber.Visible = visible;
+            _labelCameraNumber.BringToFront();
         }
 
         /// <summary>
