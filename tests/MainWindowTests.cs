@@ -75,6 +75,56 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// Opens the editor from the main window and, once it shows, lets act use it.
+        /// </summary>
+        private static void UseEditor(MainForm form, Action<ConfigEditorForm> act)
+        {
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    ConfigEditorForm editor = Application.OpenForms.OfType<ConfigEditorForm>().FirstOrDefault();
+                    if (editor != null && editor.Visible)
+                    {
+                        timer.Stop();
+                        act(editor);
+                    }
+                };
+                timer.Start();
+                form.OpenConfigEditor();
+            }
+        }
+
+        [Fact]
+        public void CancelKeepsTheSettingsAndAfterOkTheGridFollows()
+        {
+            using (var form = new MainForm(new[] { SampleIni(TestSupport.FreePort(), TestSupport.FreePort()) }))
+            {
+                form.Show();
+                UseEditor(form, editor =>
+                {
+                    TestSupport.Field<TabControl>(editor, "_configTabControl").SelectedIndex = 1;
+                    TestSupport.Field<IPAddressControlLib.IPAddressControl>(editor, "_recordingServerIP").Text = "127.0.0.6";
+                    TestSupport.Field<Button>(editor, "_recodingServerAddButton").PerformClick();
+                    TestSupport.Field<Button>(editor, "_cancelButton").PerformClick();
+                });
+                Assert.Single(Configuration.Instance.RecordingServers);
+                Assert.Equal(3, form.CameraView.CameraViewCount);
+
+                UseEditor(form, editor =>
+                {
+                    CameraConfigControl entrance = TestSupport.Field<System.Collections.Generic.List<CameraConfigControl>>(editor, "_cameras")[1];
+                    TestSupport.Field<CheckBox>(entrance, "_showCameraBox").Checked = false;
+                    TestSupport.Field<ComboBox>(editor, "_showCameraIndexBox").SelectedIndex = 2;
+                    TestSupport.Field<Button>(editor, "_okButton").PerformClick();
+                });
+                Assert.Equal(new[] { 1, 2 }, new[] { form.CameraView.Rows, form.CameraView.CameraViewCount });
+                Assert.Equal(new[] { 1, 3 }, new[] { form.CameraView[0, 0].Index, form.CameraView[0, 1].Index });
+                Assert.Equal(CameraViewControl.OverlayVisible.SingleView, form.CameraView.CameraIndexVisible);
+            }
+        }
+
         [Fact]
         public void RemoteStartAndStopRecordOnTheServerAndAreAnswered()
         {

@@ -80,6 +80,31 @@ namespace Tests
         }
     }
 
+    public class LoggerTests
+    {
+        [Fact]
+        public void EveryEntryReachesTheTraceListenersAndItsSubscribers()
+        {
+            var writer = new System.IO.StringWriter();
+            var listener = new System.Diagnostics.TextWriterTraceListener(writer);
+            string handed = null;
+            EventHandler<LogEntryEventArgs> handler = (s, e) => handed = e.Message;
+            System.Diagnostics.Trace.Listeners.Add(listener);
+            RecordingServerBase.Resource.Logger.EntryAdded += handler;
+            try
+            {
+                Camera.GetRecordingTypeByName("Bogus");
+            }
+            finally
+            {
+                System.Diagnostics.Trace.Listeners.Remove(listener);
+                RecordingServerBase.Resource.Logger.EntryAdded -= handler;
+            }
+            Assert.EndsWith("Error Camera.GetRecordingTypeByName: unknown recording type: Bogus - using VlcVideo", writer.ToString().Trim());
+            Assert.Equal(writer.ToString().Trim(), handed);
+        }
+    }
+
     public class CommandTests
     {
         [Fact]
