@@ -96,6 +96,7 @@ namespace DomeControl
             {
                 view.Start();
             }
+            ActiveControl = _cameraView;
 
             _remote = new Remote(config.RemoteServerIP, config.ListeningPort);
             _remote.CommandReceived += RemoteCommandReceived;
