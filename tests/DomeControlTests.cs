@@ -174,9 +174,11 @@ namespace Tests
                 pages.SelectedIndex = 3;
                 Application.DoEvents();
                 var addTab = tabs.GetTabRect(tabs.TabCount - 1);
-                Cursor.Position = tabs.PointToScreen(new System.Drawing.Point(addTab.X + addTab.Width / 2, addTab.Y + addTab.Height / 2));
-                TestSupport.Call(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                var click = new System.Drawing.Point(addTab.X + addTab.Width / 2, addTab.Y + addTab.Height / 2);
+                Cursor.Position = tabs.PointToScreen(click);
+                TestSupport.Call(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, click.X, click.Y, 0));
                 var cameraControl = tabs.SelectedTab.Controls.OfType<CameraConfigControl>().Single();
+                Assert.True(cameraControl.Visible);
                 TestSupport.Field<TextBox>(cameraControl, "_nameBox").Text = "Yard";
                 TestSupport.Field<ComboBox>(cameraControl, "_cameraManufacturerCombo").SelectedItem = "Axis";
                 TestSupport.Field<ComboBox>(cameraControl, "_cameraTypeCombo").SelectedItem = "ffmpeg";

@@ -473,6 +473,9 @@ namespace DomeControl
                         var camera = Configuration.Instance.AddCamera();
                         camera.Show = true;
                         AddCamera( "undefined" , camera );
+                        // Clears the selection first: the new tab took the add tab's index, and
+                        // setting an unchanged index does not show the new page.
+                        CameraTab.SelectedIndex = -1;
                         // The add tab is kept last, so Count - 2 is the tab just created.
                         CameraTab.SelectedIndex = CameraTab.TabPages.Count - 2;
                         // Stops at once because the tab collection has just changed under the
