@@ -114,7 +114,7 @@ namespace Tests
             Assert.Null(Command.CreateCommand(CommandType.GetVersion));
             Command.SenderGuid = Guid.NewGuid();
 
-            var cameras = new List<Camera> { new Camera { ID = 1, RecordingPath = "rec" }, new Camera { ID = 2, RecordingPath = "rec" } };
+            var cameras = new List<Camera> { new Camera { ID = 1, RecordingPath = "rec" }, new Camera { ID = 2 } };
             XElement root = Command.CreateCommand(CommandType.Start, cameras, new List<DriveMount> { new DriveMount { Path = "\\\\nas\\v" } }, 99).Root;
             Assert.Equal(new[] { "DriveMount", "Camera", "Camera" }, root.Elements().Select(e => e.Name.LocalName));
             Assert.Equal("99", (string)root.Attribute("TimeStamp"));

@@ -30,6 +30,7 @@ namespace RecordingServerBase
             RecordingType = RecordingTypeEnum.VlcVideo;
             Username = String.Empty;
             Password = String.Empty;
+            RecordingPath = String.Empty;
             StreamIndex = 1;
             Line = 1;
             BoschPTZEnabled = false; //Bosch PTZ Camera 

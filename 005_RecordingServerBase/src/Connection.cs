@@ -312,9 +312,8 @@ namespace RecordingServerBase
         /// <param name="port">The port.</param>
         public void Connect(string ip, int port)
         {
-            // Any earlier connection is closed and unhooked first, so that two sockets never raise
-            // events into this instance. Disconnect returns early when the old connection is not
-            // connected, and in that case it is simply replaced without Close.
+            // Any earlier connection, also one still connecting or dropped, is closed and unhooked
+            // first, so that two sockets never raise events into this instance.
             Disconnect();
 
             // The two numbers are passed as they stand to TcpLib. The 4-byte Header array is the
@@ -335,9 +334,9 @@ namespace RecordingServerBase
         /// </summary>
         public void Disconnect()
         {
-            // A connection that exists but is no longer connected keeps its handlers and is not
-            // closed here. Only a live connection is torn down and set to null.
-            if (_connection == null || !_connection.IsConnected)
+            // A connection that is not connected (yet or any more) is torn down as well, so it
+            // raises nothing into this instance later.
+            if (_connection == null)
             {
                 return;
             }
