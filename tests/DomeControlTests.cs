@@ -59,9 +59,8 @@ namespace Tests
             ffmpeg.IP = IPAddress.Parse("127.0.0.5");
             ffmpeg.RTSPProtocol = RTSPProtocolEnum.TCP;
             ffmpeg.MinFragDuration = 3000000;
-            foreach (Camera c in config.Cameras.Where(c => c.RecordingPath == null))
+            foreach (Camera c in config.Cameras.Where(c => c.Name == null))
             {
-                c.RecordingPath = string.Empty;
                 c.Name = "Camera " + c.ID;
             }
             string path = TempIni();
@@ -117,11 +116,13 @@ namespace Tests
             ffmpeg.Name = "ffmpeg";
             ffmpeg.RecordingType = RecordingTypeEnum.ffmpeg;
             ffmpeg.ConnectionTimeout = 500;
+            // What Load leaves for a missing IP key.
+            ffmpeg.IP = null;
             string path = TempIni();
             config.Save(path);
             var ini = new IniFile(path);
             Assert.True(ini["CAMERA1"]["Bitrate"] == "" && ini["CAMERA1"]["EnableTranscoding"] == "0");
-            Assert.Equal("-1", ini["CAMERA2"]["ConnectionTimeout"]);
+            Assert.Equal(new[] { "-1", "" }, new[] { ini["CAMERA2"]["ConnectionTimeout"], ini["CAMERA2"]["IP"] });
             Assert.Equal("", ini["CAMERA1"]["Username"]);
 
             vlc.EnableTranscoding = true;
@@ -195,6 +196,50 @@ namespace Tests
             Assert.Equal("1 - 127.0.0.7:4300", saved.RecordingServers[1].ToString());
             Camera yard = saved.Cameras.Last();
             Assert.Equal(new object[] { 4, "Yard", CameraManufacturerEnum.Axis, RecordingTypeEnum.ffmpeg, "127.0.0.8", 1, true }, new object[] { saved.NumberOfCameras, yard.Name, yard.Manufacturer, yard.RecordingType, yard.IP.ToString(), yard.RecordingServerID, yard.Show });
+        }
+
+        [Fact]
+        public void TheServerListLoadsEachSelectedServerAndAMountKeepsToTheServerCount()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ini");
+            File.WriteAllText(path, File.ReadAllText("DomeControl.ini").Replace("NumberOfDriveMounts=0", "NumberOfDriveMounts=1") + "\n[DRIVEMOUNT1]\nPath=nas\nRecordingServerID=1\n");
+            Configuration.Instance.Load(path);
+            using (var editor = new ConfigEditorForm(path, "1.0"))
+            {
+                editor.Show();
+                Assert.Equal(4, TestSupport.Field<TabControl>(editor, "CameraTab").TabCount);
+                Assert.Equal(0, TestSupport.Field<NumericUpDown>(editor, "_mountServerBox").Value);
+
+                TestSupport.Field<TabControl>(editor, "_configTabControl").SelectedIndex = 1;
+                Application.DoEvents();
+                var ip = TestSupport.Field<IPAddressControlLib.IPAddressControl>(editor, "_recordingServerIP");
+                var list = TestSupport.Field<ListBox>(editor, "_recordingServerList");
+                var add = TestSupport.Field<Button>(editor, "_recodingServerAddButton");
+                ip.Text = "...";
+                add.PerformClick();
+                Assert.Single(Configuration.Instance.RecordingServers);
+                ip.Text = "127.0.0.7";
+                add.PerformClick();
+                list.SelectedIndex = 1;
+                Assert.Equal("127.0.0.7", ip.Text);
+                ip.Text = "127.0.0.8";
+                list.SelectedIndex = 0;
+                Assert.Equal(new[] { "0 - 127.0.0.1:4001", "1 - 127.0.0.8:4001" }, Configuration.Instance.RecordingServers.Select(s => s.ToString()));
+            }
+        }
+
+        [Fact]
+        public void OkThatCannotWriteTheFileKeepsTheEditorOpen()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "DomeControl.ini");
+            Configuration.Instance.Load(path);
+            using (var editor = new ConfigEditorForm(path, "1.0"))
+            {
+                editor.Show();
+                TestSupport.Field<Button>(editor, "_okButton").PerformClick();
+                Assert.True(editor.Visible);
+                Assert.NotEqual(DialogResult.OK, editor.DialogResult);
+            }
         }
 
         [Fact]

@@ -20,7 +20,8 @@ namespace DomeControl
         public ConfigEditorForm( string configPath , string version )
         {
             // Any failure while loading is logged and swallowed, so the form can still open with
-            // only part of the values filled in.
+            // only part of the values filled in; OK is then disabled, so the defaults left in the
+            // other fields cannot overwrite the configuration.
             try
             {
                 InitializeComponent();
@@ -78,6 +79,7 @@ namespace DomeControl
             catch( System.Exception ex )
             {
                 RecordingServerBase.Resource.Logger.Add("ConfigEditorForm" , "ConfigEditorForm(string configPath)" , ex.ToString() , LogLevelType.Error );
+                _okButton.Enabled = false;
             }
         }
 
@@ -139,8 +141,12 @@ namespace DomeControl
                     camera.SaveCameraValues();
                 }
                 // Save runs before DialogResult is set, so if anything above throws, the catch
-                // logs it, the dialog stays open and the file is not written.
-                Configuration.Instance.Save( _configPath );
+                // logs it, the dialog stays open and the file is not written; a failed Save, which
+                // logs its own error, keeps the dialog open too.
+                if( !Configuration.Instance.Save( _configPath ) )
+                {
+                    return;
+                }
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
@@ -155,7 +161,7 @@ namespace DomeControl
         /// </summary>
         private bool IsValidIP(string addr)
         {
-            return ( addr != string.Empty && new Regex(@"\b(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\b").IsMatch(addr) );
+            return ( addr != string.Empty && new Regex(@"^(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)\.(25[0-5]|2[0-4][0-9]|[01]?[0-9][0-9]?)$").IsMatch(addr) );
         }
 
         private int GetIndexByEnum( Enum value , ComboBox.ObjectCollection items , int defaultIndex )
@@ -252,6 +258,12 @@ namespace DomeControl
 
         private void RecodingServerAddButtonClick( object sender, EventArgs e )
         {
+            // Text that is not an address adds no server.
+            if( !IsValidIP( _recordingServerIP.Text ) )
+            {
+                return;
+            }
+
             var newServer = Configuration.Instance.AddRecordingServer();
             foreach( var camera in _cameras )
             {
@@ -261,6 +273,10 @@ namespace DomeControl
 
             newServer.IP = IPAddress.Parse( _recordingServerIP.Text );
             newServer.Port = ( int )_recordingServerPort.Value;
+
+            // The editor held the new server's values, not an edit of the selected server, so the
+            // rebind below must not write them into it.
+            _lastActiveServer = null;
 
             // Refresh data list
             _recordingServerList.DataSource = null;
@@ -301,6 +317,11 @@ namespace DomeControl
                 // selected server instead of writing into a server again.
                 _lastActiveServer = null;
                 _recordingServerList.SelectedIndex = tempIndex;
+                // Restoring an unchanged index raises no event, so the loading branch runs here.
+                if( _lastActiveServer == null )
+                {
+                    RecordingServerListSelectedIndexChanged( sender , e );
+                }
             }
             else
             {
@@ -430,9 +451,9 @@ namespace DomeControl
             _mountTypeCombo.SelectedIndex = GetIndexByName( drive.MountTypeName , _mountTypeCombo.Items , 1 );
             _mountDriveLetter.SelectedIndex = GetIndexByName( drive.DriveLetter.ToString() , _mountDriveLetter.Items , 0 );
             // NumericUpDown throws ArgumentOutOfRangeException for a Value outside
-            // Minimum..Maximum, so a mount's RecordingServerID must be below the current server
-            // count.
-            _mountServerBox.Value = drive.RecordingServerID;
+            // Minimum..Maximum, so an ID of a server that is gone shows as the highest one left,
+            // as the camera boxes do.
+            _mountServerBox.Value = Math.Min( drive.RecordingServerID , _mountServerBox.Maximum );
         }
 
         private void MountListKeyDown( object sender, KeyEventArgs e )

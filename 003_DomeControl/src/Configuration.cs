@@ -272,8 +272,9 @@ namespace DomeControl
                     string sectionName = string.Format("DRIVEMOUNT{0}", index + 1);
                     DriveMount drivemount = new DriveMount();
                     // IDs are zero-based while section numbers are one-based: ID 0 is read from
-                    // DRIVEMOUNT1.
-                    drivemount.ID = index;
+                    // DRIVEMOUNT1. The ID is the list position, so a section that failed leaves no
+                    // gap for Save.
+                    drivemount.ID = _drives.Count;
                     drivemount.Path = StringFromString(config[sectionName]["Path"], string.Empty);
                     drivemount.Domain = StringFromString(config[sectionName]["Domain"], string.Empty);
                     drivemount.Username = StringFromString(config[sectionName]["Username"], string.Empty);
@@ -299,7 +300,7 @@ namespace DomeControl
                 {
                     string sectionName = string.Format("RECORDINGSERVER{0}", index + 1);
                     RecordingServer server = new RecordingServer();
-                    server.ID = index;
+                    server.ID = _recordingServer.Count;
                     server.IP = IPAddressFromString(config[sectionName]["IP"], IPAddress.Loopback);
                     // Clamped to 0..65535; the default 4001 is used only when the key is missing
                     // or empty.
@@ -322,7 +323,7 @@ namespace DomeControl
                     string sectionName = string.Format("CAMERA{0}", index + _cameraIdOffset);
 
                     Camera cam = new Camera();
-                    cam.ID = index;
+                    cam.ID = _cameras.Count;
                     // Type is read before the switch because RecordingType, which picks the keys
                     // below, follows from this name.
                     cam.RecordingTypeName = config[sectionName]["Type"];
@@ -487,13 +488,13 @@ namespace DomeControl
                     switch (cam.RecordingType)
                     {
                         case RecordingTypeEnum.BoschRTSP:
-                            SettingAddEntry(ref setting, "IP", cam.IP);
+                            SettingAddEntry(ref setting, "IP", Convert.ToString(cam.IP));
                             // Muxer is always written as "mp4" for this type, whatever value the
                             // camera holds.
                             SettingAddEntry(ref setting, "Muxer", "mp4");
                             break;
                         case RecordingTypeEnum.BoschRTSPffmpeg:
-                            SettingAddEntry(ref setting, "IP", cam.IP);
+                            SettingAddEntry(ref setting, "IP", Convert.ToString(cam.IP));
                             SettingAddEntry(ref setting, "Muxer", cam.MuxerName);
                             SettingAddEntry(ref setting, "EnableTranscoding", BoolToIntString(cam.EnableTranscoding));
                             // Codec, bitrate, resolution and FPS are written only with transcoding
@@ -515,7 +516,7 @@ namespace DomeControl
                             SettingAddEntry(ref setting, "Muxer", "mp4");
                             break;
                         case RecordingTypeEnum.DHRTSP:
-                            SettingAddEntry(ref setting, "IP", cam.IP);
+                            SettingAddEntry(ref setting, "IP", Convert.ToString(cam.IP));
                             SettingAddEntry(ref setting, "Muxer", "mp4");
                             SettingAddEntry(ref setting, "FragmentedHeader", BoolToIntString(cam.FragmentedHeader));
                             // A duration under 1000 is written as -1, which Load turns back into

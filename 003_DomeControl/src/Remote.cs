@@ -19,6 +19,7 @@ namespace DomeControl
         private bool _isConnected;
         private Timer _connectTimer;
         private object _lockNetWorkStream = new object();
+        private object _lockConnect = new object();
         private byte[] _readBuffer = new byte[8192];
 
         #endregion
@@ -211,6 +212,12 @@ namespace DomeControl
 
         private void ConnectTimerTick(object sender)
         {
+            // A tick that comes while an earlier one is still connecting leaves it alone.
+            if (!Monitor.TryEnter(_lockConnect))
+            {
+                return;
+            }
+
             try
             {
                 if (!_isConnected)
@@ -237,7 +244,15 @@ namespace DomeControl
             }
             catch
             {
+                if (_client != null)
+                {
+                    _client.Close();
+                }
                 _client = null;
+            }
+            finally
+            {
+                Monitor.Exit(_lockConnect);
             }
         }
 
@@ -316,42 +331,39 @@ namespace DomeControl
                 return;
             }
 
+            // The accept has ended, so Listen may start the next one, also for a connection whose
+            // receive ends before this callback does.
+            _listening = false;
             try
             {
-                try
+                if (_listen)
                 {
-                    if (_listen)
+                    TcpListener listener = (TcpListener)iar.AsyncState;
+                    _client = listener.EndAcceptTcpClient(iar);
+                    if (_client != null)
                     {
-                        TcpListener listener = (TcpListener)iar.AsyncState;
-                        _client = listener.EndAcceptTcpClient(iar);
-                        if (_client != null)
+                        lock (_lockNetWorkStream)
                         {
-                            lock (_lockNetWorkStream)
+                            _networkStream = _client.GetStream();
+                            if (_networkStream == null)
                             {
-                                _networkStream = _client.GetStream();
-                                if (_networkStream == null)
-                                {
-                                    throw new Exception("Unable to open network stream");
-                                }
-
-                                _isConnected = true;
-                                ThreadStart receive = StartReceive;
-                                receive.BeginInvoke(StoppedReceive, receive);
+                                throw new Exception("Unable to open network stream");
                             }
 
-                            OnConnected();
+                            _isConnected = true;
+                            ThreadStart receive = StartReceive;
+                            receive.BeginInvoke(StoppedReceive, receive);
                         }
+
+                        OnConnected();
                     }
                 }
-                catch (Exception ex)
-                {
-                    Disconnect();
-                    throw ex;
-                }
             }
-            finally
+            catch (Exception ex)
             {
-                _listening = false;
+                // This runs on a pool thread, where an exception would end the program.
+                Disconnect();
+                Trace.WriteLine(ex.ToString());
             }
         }
 
