@@ -111,6 +111,7 @@ namespace Tests
                 });
                 Assert.Single(Configuration.Instance.RecordingServers);
                 Assert.Equal(3, form.CameraView.CameraViewCount);
+                form.CameraView.SetSingleCameraView(form.CameraView[0, 0]);
 
                 UseEditor(form, editor =>
                 {
@@ -121,6 +122,7 @@ namespace Tests
                 });
                 Assert.Equal(new[] { 1, 2 }, new[] { form.CameraView.Rows, form.CameraView.CameraViewCount });
                 Assert.Equal(new[] { 1, 3 }, new[] { form.CameraView[0, 0].Index, form.CameraView[0, 1].Index });
+                Assert.True(!form.CameraView.SingleCameraViewActive && form.CameraView[0, 1].Visible);
                 Assert.Equal(CameraViewControl.OverlayVisible.SingleView, form.CameraView.CameraIndexVisible);
             }
         }

@@ -158,6 +158,7 @@ namespace CameraView
             _rows.Clear();
 
             _cameraViewCount = 0;
+            _singleCameraView = null;
         }
 
         /// <summary>
