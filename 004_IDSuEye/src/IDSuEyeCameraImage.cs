@@ -64,18 +64,19 @@ namespace IDSuEye
       }
       set
       {
-        // Advances to the next ring slot before writing, so the getter always returns the most
-        // recently stored frame.
-        _currentSourceImage++;
-        if (_currentSourceImage >= _imageCount)
-          _currentSourceImage = 0;
+        // Writes the next ring slot and only then advances to it, so the getter always returns
+        // the most recently stored frame and never a slot that is still being written.
+        int next = _currentSourceImage + 1;
+        if (next >= _imageCount)
+          next = 0;
 
         Image<Bgr, Byte> src;
 
-        lock (_lockSource[_currentSourceImage])
+        lock (_lockSource[next])
         {
-          src = _src[_currentSourceImage];
+          src = _src[next];
           src.Bitmap = (Bitmap)value;
+          _currentSourceImage = next;
           _newImage = true;
         }
       }
@@ -98,15 +99,16 @@ namespace IDSuEye
       }
       set
       {
-        _currentUndistortImage++;
-        if (_currentUndistortImage >= _imageCount)
-          _currentUndistortImage = 0;
+        int next = _currentUndistortImage + 1;
+        if (next >= _imageCount)
+          next = 0;
 
         Image<Bgr, Byte> dst;
-        lock (_lockUndistort[_currentUndistortImage])
+        lock (_lockUndistort[next])
         {
-          dst = _dst[_currentUndistortImage];
+          dst = _dst[next];
           dst.Bitmap = (Bitmap)value;
+          _currentUndistortImage = next;
         }
       }
     }
