@@ -88,7 +88,7 @@ namespace DomeControl
 		private System.Windows.Forms.ComboBox _rtspProtocolCombo;
 		private System.Windows.Forms.Label _rtspProtocolLabel;
 		private System.Windows.Forms.ToolTip _cameraToolTip;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label _connectionTimeoutUnit;
 		private System.Windows.Forms.NumericUpDown _connectionTimeoutBox;
 		private System.Windows.Forms.Label _connectionTimeoutLabel;
 		private System.Windows.Forms.TextBox _nameBox;
@@ -96,9 +96,9 @@ namespace DomeControl
 		private System.Windows.Forms.Label _ptzEnabledLabel;
 		private System.Windows.Forms.CheckBox _ptzEnabledCheckbox;
 		private System.Windows.Forms.GroupBox HikvisionGroup;
-		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Label _hikvisionPTZEnabledLabel;
 		private System.Windows.Forms.CheckBox _HikvisionPTZEnabled;
-		private System.Windows.Forms.Label label5;
+		private System.Windows.Forms.Label _hikvisionStreamIndexLabel;
 		private System.Windows.Forms.NumericUpDown _HikvisionSteamIndex;
 
 		public int RecordingServerCount
@@ -598,7 +598,7 @@ namespace DomeControl
 			this._enableTranscodingCheckbox = new System.Windows.Forms.CheckBox();
 			this._enableTranscodingLabel = new System.Windows.Forms.Label();
 			this.FFMPEGGroup = new System.Windows.Forms.GroupBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this._connectionTimeoutUnit = new System.Windows.Forms.Label();
 			this._connectionTimeoutBox = new System.Windows.Forms.NumericUpDown();
 			this._connectionTimeoutLabel = new System.Windows.Forms.Label();
 			this._rtspProtocolLabel = new System.Windows.Forms.Label();
@@ -610,9 +610,9 @@ namespace DomeControl
 			this._fragmentedHeaderLabel = new System.Windows.Forms.Label();
 			this._cameraToolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.HikvisionGroup = new System.Windows.Forms.GroupBox();
-			this.label2 = new System.Windows.Forms.Label();
+			this._hikvisionPTZEnabledLabel = new System.Windows.Forms.Label();
 			this._HikvisionPTZEnabled = new System.Windows.Forms.CheckBox();
-			this.label5 = new System.Windows.Forms.Label();
+			this._hikvisionStreamIndexLabel = new System.Windows.Forms.Label();
 			this._HikvisionSteamIndex = new System.Windows.Forms.NumericUpDown();
 			this.CommonGroup.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this._recordingServerBox)).BeginInit();
@@ -1345,7 +1345,7 @@ namespace DomeControl
 			// 
 			// FFMPEGGroup
 			// 
-			this.FFMPEGGroup.Controls.Add(this.label1);
+			this.FFMPEGGroup.Controls.Add(this._connectionTimeoutUnit);
 			this.FFMPEGGroup.Controls.Add(this._connectionTimeoutBox);
 			this.FFMPEGGroup.Controls.Add(this._connectionTimeoutLabel);
 			this.FFMPEGGroup.Controls.Add(this._rtspProtocolLabel);
@@ -1362,14 +1362,14 @@ namespace DomeControl
 			this.FFMPEGGroup.TabStop = false;
 			this.FFMPEGGroup.Text = "FFMPEG";
 			// 
-			// label1
+			// _connectionTimeoutUnit
 			// 
-			this.label1.AutoSize = true;
-			this.label1.Location = new System.Drawing.Point(243, 27);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(24, 13);
-			this.label1.TabIndex = 123;
-			this.label1.Text = "sec";
+			this._connectionTimeoutUnit.AutoSize = true;
+			this._connectionTimeoutUnit.Location = new System.Drawing.Point(243, 27);
+			this._connectionTimeoutUnit.Name = "_connectionTimeoutUnit";
+			this._connectionTimeoutUnit.Size = new System.Drawing.Size(24, 13);
+			this._connectionTimeoutUnit.TabIndex = 123;
+			this._connectionTimeoutUnit.Text = "sec";
 			// 
 			// _connectionTimeoutBox
 			// 
@@ -1469,9 +1469,9 @@ namespace DomeControl
 			// 
 			// HikvisionGroup
 			// 
-			this.HikvisionGroup.Controls.Add(this.label2);
+			this.HikvisionGroup.Controls.Add(this._hikvisionPTZEnabledLabel);
 			this.HikvisionGroup.Controls.Add(this._HikvisionPTZEnabled);
-			this.HikvisionGroup.Controls.Add(this.label5);
+			this.HikvisionGroup.Controls.Add(this._hikvisionStreamIndexLabel);
 			this.HikvisionGroup.Controls.Add(this._HikvisionSteamIndex);
 			this.HikvisionGroup.Location = new System.Drawing.Point(282, 372);
 			this.HikvisionGroup.Name = "HikvisionGroup";
@@ -1480,14 +1480,14 @@ namespace DomeControl
 			this.HikvisionGroup.TabStop = false;
 			this.HikvisionGroup.Text = "Hikvision";
 			// 
-			// label2
+			// _hikvisionPTZEnabledLabel
 			// 
-			this.label2.AutoSize = true;
-			this.label2.Location = new System.Drawing.Point(6, 54);
-			this.label2.Name = "label2";
-			this.label2.Size = new System.Drawing.Size(72, 13);
-			this.label2.TabIndex = 120;
-			this.label2.Text = "PTZ enabled:";
+			this._hikvisionPTZEnabledLabel.AutoSize = true;
+			this._hikvisionPTZEnabledLabel.Location = new System.Drawing.Point(6, 54);
+			this._hikvisionPTZEnabledLabel.Name = "_hikvisionPTZEnabledLabel";
+			this._hikvisionPTZEnabledLabel.Size = new System.Drawing.Size(72, 13);
+			this._hikvisionPTZEnabledLabel.TabIndex = 120;
+			this._hikvisionPTZEnabledLabel.Text = "PTZ enabled:";
 			// 
 			// _HikvisionPTZEnabled
 			// 
@@ -1498,14 +1498,14 @@ namespace DomeControl
 			this._HikvisionPTZEnabled.TabIndex = 119;
 			this._HikvisionPTZEnabled.UseVisualStyleBackColor = true;
 			// 
-			// label5
+			// _hikvisionStreamIndexLabel
 			// 
-			this.label5.AutoSize = true;
-			this.label5.Location = new System.Drawing.Point(6, 27);
-			this.label5.Name = "label5";
-			this.label5.Size = new System.Drawing.Size(71, 13);
-			this.label5.TabIndex = 110;
-			this.label5.Text = "Stream index:";
+			this._hikvisionStreamIndexLabel.AutoSize = true;
+			this._hikvisionStreamIndexLabel.Location = new System.Drawing.Point(6, 27);
+			this._hikvisionStreamIndexLabel.Name = "_hikvisionStreamIndexLabel";
+			this._hikvisionStreamIndexLabel.Size = new System.Drawing.Size(71, 13);
+			this._hikvisionStreamIndexLabel.TabIndex = 110;
+			this._hikvisionStreamIndexLabel.Text = "Stream index:";
 			// 
 			// _HikvisionSteamIndex
 			// 
