@@ -234,7 +234,7 @@ namespace DomeControl
 				}
 				
 
-				// This must come before Value is assigned at 221, or an ID above the designer
+				// This must come before Value is assigned below, or an ID above the designer
 				// Maximum of -1 would throw.
 				this._recordingServerBox.Maximum = Configuration.Instance.NumberOfRecordingServer-1;
 				this._cameraRecordingPathBox.Text = this._camera.RecordingPath;

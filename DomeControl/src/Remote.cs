@@ -298,7 +298,7 @@ namespace DomeControl
                                 {
                                     byte[] remaining = new byte[8192];
                                     Array.Copy(_readBuffer, Response.StructSize, remaining, 0, bytesInBuffer);
-                                    _readBuffer = (byte[])remaining.Clone();
+                                    _readBuffer = remaining;
                                 }
                             }
                         }

@@ -75,7 +75,7 @@ namespace IDSuEye
         lock (_lockSource[next])
         {
           src = _src[next];
-          src.Bitmap = (Bitmap)value;
+          src.Bitmap = value;
           _currentSourceImage = next;
           _newImage = true;
         }
@@ -107,7 +107,7 @@ namespace IDSuEye
         lock (_lockUndistort[next])
         {
           dst = _dst[next];
-          dst.Bitmap = (Bitmap)value;
+          dst.Bitmap = value;
           _currentUndistortImage = next;
         }
       }
@@ -204,7 +204,7 @@ namespace IDSuEye
           // At 0 percent, or when disabled, the source frame is passed through unchanged.
           if (_undistEnabled && _undistPercentage > 0)
           {
-            _undistSource.Bitmap = (Bitmap)SourceImage;
+            _undistSource.Bitmap = SourceImage;
 
             lock (_lockDistortion)
             {
